@@ -1,0 +1,40 @@
+using System;
+using UnityEngine;
+
+[Serializable]
+public class BulletHitCheck : MonoBehaviour
+{
+	public BulletHitCheck()
+	{
+	}
+
+	public virtual void Update()
+	{
+		Vector3 direction = transform.TransformDirection(Vector3.forward);
+		RaycastHit hit = default(RaycastHit);
+		if (Physics.Raycast(transform.position, direction, out hit, 0.2f))
+		{
+			// Reads the hole mask the painter assigned; only a hit whose renderer's material
+			// carries "_SliceGuide" gets past this cast.
+			Texture2D tex = (Texture2D)hit.transform.GetComponent<Renderer>().material.GetTexture("_SliceGuide");
+			Vector2 pixelUV = hit.textureCoord;
+			pixelUV.x *= tex.width;
+			pixelUV.y *= tex.height;
+			Color color = tex.GetPixel((int)pixelUV.x, (int)pixelUV.y);
+			// Black marks a painted hole, so the bullet's collider becomes a trigger and passes
+			// through; anywhere else it collides again.
+			if (color.grayscale == 0)
+			{
+				GetComponent<Collider>().isTrigger = true;
+			}
+			else
+			{
+				GetComponent<Collider>().isTrigger = false;
+			}
+		}
+	}
+
+	public virtual void Main()
+	{
+	}
+}
