@@ -15,13 +15,13 @@ namespace UnityEngine
 
         public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object
         {
-            GameObject source = original as GameObject ?? ((Component)(Object)original).gameObject;
+            GameObject source = original as GameObject ?? (original as Component).gameObject;
             var copy = new GameObject(source.name + "(Clone)");
             copy.transform.position = position;
             copy.transform.rotation = rotation;
             copy.transform.localScale = source.transform.localScale;
             foreach (Component c in source.components.Skip(1)) copy.Add(c.Clone());
-            return original is GameObject ? (T)(Object)copy : (T)(Object)copy.components[source.components.IndexOf((Component)(Object)original)];
+            return original is GameObject ? copy as T : copy.components[source.components.IndexOf(original as Component)] as T;
         }
     }
 
