@@ -29,10 +29,10 @@ public class RealMap : MonoBehaviour
     public void LoadMasks(bool reload)
     {
         string[] rows = Resources.Load<TextAsset>("RealMap").text.Trim().Split('\n');
+        int width = rows[0].Trim().Length;
         foreach (RealMask realMask in realMasks)
         {
             if (realMask.mask != null && !reload) continue;
-            int width = rows[0].Trim().Length;
             realMask.mask = new Texture2D(width, rows.Length);
             for (int row = 0; row < rows.Length; row++)
             {
