@@ -63,6 +63,19 @@ public class HolesTests
     }
 
     [Fact]
+    public void AnotherObjectInFrontOfTheWallIsNotPaintedAndLetsBulletsBy()
+    {
+        var crate = new GameObject("Crate", typeof(MeshCollider), typeof(Renderer));
+        crate.transform.position = new Vector3(0, 0, 2);
+        crate.GetComponent<Renderer>().material = new Material();
+        Paint("0 0");
+        Assert.Contains("Wall: 0 painted pixels in the mask", Host.Do("screen"));
+        Host.Do("press space");
+        Host.Do("frame 50");
+        Assert.Equal(4.9f, Assert.Single(Bullets).transform.position.z, 0.001f);
+    }
+
+    [Fact]
     public void SpaceShootsOneBulletForwardAtFiveUnitsASecond()
     {
         Host.Do("press space");

@@ -74,6 +74,7 @@ public class FinishButton : MonoBehaviour, UnityEngine.EventSystems.IPointerEnte
 
         Rightpixels = 0; //counts amount of right colored pixels
         totalpixels = 0; //counts amount pixels that should be counted (This number is smaller than all the pixels because we don't want to count black pixels)
+        nomatch = false;
         // Counters are reset before each check because CheckOneMask only adds to them.
         RealMap.Instance.LoadMasks(false);
 
@@ -93,7 +94,6 @@ public class FinishButton : MonoBehaviour, UnityEngine.EventSystems.IPointerEnte
         // decides the outcome.
         if (terrainSuccesRate > 45f)
         {
-            // nomatch is never reset here, so once set by an earlier submit it stays set.
             if (nomatch) //If the images differ somewhere, show winning screen.
             {
                 GameOverText.text = "Your terrain matches " + Mathf.RoundToInt((float)terrainSuccesRate) + " % with the actual map, locations match " + Mathf.RoundToInt((float)locationSuccesRate) + " %, Good job!";

@@ -14,9 +14,14 @@ public class BulletHitCheck : MonoBehaviour
 		RaycastHit hit = default(RaycastHit);
 		if (Physics.Raycast(transform.position, direction, out hit, 0.2f))
 		{
-			// Reads the hole mask the painter assigned; only a hit whose renderer's material
-			// carries "_SliceGuide" gets past this cast.
-			Texture2D tex = (Texture2D)hit.transform.GetComponent<Renderer>().material.GetTexture("_SliceGuide");
+			// Reads the hole mask the painter assigned; a hit without a renderer or without
+			// "_SliceGuide" on its material is left alone.
+			Renderer renderer = hit.transform.GetComponent<Renderer>();
+			Texture2D tex = renderer == null ? null : (Texture2D)renderer.material.GetTexture("_SliceGuide");
+			if (tex == null)
+			{
+				return;
+			}
 			Vector2 pixelUV = hit.textureCoord;
 			pixelUV.x *= tex.width;
 			pixelUV.y *= tex.height;

@@ -58,8 +58,8 @@ public class mHolePainter2 : MonoBehaviour
 			Renderer renderer = hit.collider.GetComponent<Renderer>();
 			MeshCollider collider = hit.collider as MeshCollider;
 			// textureCoord is only filled in for MeshCollider hits, so other colliders are
-			// skipped.
-			if (renderer == null || renderer.sharedMaterial == null || texture == null || collider == null)
+			// skipped, and so are other objects, which this mask does not cover.
+			if (renderer == null || renderer.sharedMaterial == null || texture == null || collider == null || collider.gameObject != gameObject)
 			{
 				return;
 			}
