@@ -4,14 +4,10 @@ using UnityEngine;
 [Serializable]
 public class BulletHitCheck : MonoBehaviour
 {
-	public BulletHitCheck()
-	{
-	}
-
 	public virtual void Update()
 	{
 		Vector3 direction = transform.TransformDirection(Vector3.forward);
-		RaycastHit hit = default(RaycastHit);
+		RaycastHit hit;
 		if (Physics.Raycast(transform.position, direction, out hit, 0.2f))
 		{
 			// Reads the hole mask the painter assigned; a hit without a renderer or without

@@ -6,16 +6,11 @@ public class Shooter : MonoBehaviour
 {
 	public Transform bullet;
 
-	public Shooter()
-	{
-	}
-
 	public virtual void Update()
 	{
 		if (Input.GetKeyDown("space"))
 		{
-			Transform projectile = null as Transform;
-			projectile = UnityEngine.Object.Instantiate(bullet, transform.position, transform.rotation);
+			Transform projectile = Instantiate(bullet, transform.position, transform.rotation);
 			// Speed is 5 units per second along the shooter's forward axis; the bullet prefab must
 			// carry a Rigidbody.
 			projectile.GetComponent<Rigidbody>().velocity = transform.TransformDirection(Vector3.forward * 5);

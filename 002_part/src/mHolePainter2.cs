@@ -8,21 +8,15 @@ public class mHolePainter2 : MonoBehaviour
 
 	private Texture2D texture;
 
-	public mHolePainter2()
-	{
-	}
-
 	public virtual void Start()
 	{
 		// A 32x32 mask gives coarse holes: a UV of (0.5, 0.25) maps to pixel (16, 8).
 		texture = new Texture2D(32, 32);
 		GetComponent<Renderer>().material.SetTexture("_SliceGuide", texture);
-		int height = default(int);
-		height = 0;
+		int height = 0;
 		while (height < texture.height)
 		{
-			int width = default(int);
-			width = 0;
+			int width = 0;
 			while (width < texture.width)
 			{
 				// Starts fully white, meaning solid everywhere, so no holes exist until painted.
@@ -50,7 +44,7 @@ public class mHolePainter2 : MonoBehaviour
 		lineRenderer.SetPosition(1, Camera.main.transform.position);
 		if (Input.GetMouseButton(0))
 		{
-			RaycastHit hit = default(RaycastHit);
+			RaycastHit hit;
 			if (!Physics.Raycast(Camera.main.ScreenPointToRay(Input.mousePosition), out hit))
 			{
 				return;
@@ -63,32 +57,31 @@ public class mHolePainter2 : MonoBehaviour
 			{
 				return;
 			}
-			Texture2D tex = texture;
 			Vector2 pixelUV = hit.textureCoord;
-			pixelUV.x *= tex.width;
-			pixelUV.y *= tex.height;
+			pixelUV.x *= texture.width;
+			pixelUV.y *= texture.height;
 			if (Input.GetKey(KeyCode.LeftShift))
 			{
-				Color color = tex.GetPixel((int)pixelUV.x, (int)pixelUV.y);
+				Color color = texture.GetPixel((int)pixelUV.x, (int)pixelUV.y);
 				// Shift only repaints black pixels, so Apply runs only when a pixel actually
 				// changes.
 				if (color.grayscale == 0)
 				{
 					lineRenderer.SetPosition(0, Camera.main.transform.position + new Vector3(0, -0.2f, 0));
 					lineRenderer.SetPosition(1, hit.point);
-					tex.SetPixel((int)pixelUV.x, (int)pixelUV.y, Color.white);
-					tex.Apply();
+					texture.SetPixel((int)pixelUV.x, (int)pixelUV.y, Color.white);
+					texture.Apply();
 				}
 			}
 			else
 			{
-				Color color = tex.GetPixel((int)pixelUV.x, (int)pixelUV.y);
-				if (!(color.grayscale <= 0))
+				Color color = texture.GetPixel((int)pixelUV.x, (int)pixelUV.y);
+				if (color.grayscale > 0)
 				{
 					lineRenderer.SetPosition(0, Camera.main.transform.position + new Vector3(0, -0.2f, 0));
 					lineRenderer.SetPosition(1, hit.point);
-					tex.SetPixel((int)pixelUV.x, (int)pixelUV.y, Color.black);
-					tex.Apply();
+					texture.SetPixel((int)pixelUV.x, (int)pixelUV.y, Color.black);
+					texture.Apply();
 				}
 			}
 		}
