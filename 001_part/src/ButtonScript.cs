@@ -90,14 +90,14 @@ public class ButtonScript : MonoBehaviour
     }
 
     /// <summary>
-    /// With disable true, Not is the letter number 1 to 8 being opened and every other envelope is
-    /// locked; with disable false, Not is ignored and all envelopes are unlocked.
+    /// With disable true, letterNumber is the letter 1 to 8 being opened and every other envelope is
+    /// locked; with disable false, letterNumber is ignored and all envelopes are unlocked.
     /// </summary>
-    void DisableOtherButtons(bool disable, int Not) // disables the other letters when read one
+    void DisableOtherButtons(bool disable, int letterNumber) // disables the other letters when read one
     {
         // The true argument also finds inactive name objects, which matters because closing a
         // letter deactivates them all.
-        SetUI_Name[] SUN = TexturePainter.Instance.canvas.GetComponentInChildren<UserInterface>()._prefabVillageParent.GetComponentsInChildren<SetUI_Name>(true) ;
+        SetUI_Name[] locationNames = TexturePainter.Instance.canvas.GetComponentInChildren<UserInterface>()._prefabVillageParent.GetComponentsInChildren<SetUI_Name>(true) ;
         if (disable)
         {
             Audiolistener.PlayOneShot(Unfold);             // plays the audio for opening
@@ -105,24 +105,24 @@ public class ButtonScript : MonoBehaviour
 
             // Only the first opening of each letter starts the counter and marks it read; later
             // openings leave the hint state alone.
-            if(Showmessages.LetterOpened[Not] == false) // check the hints if the messages have been opened for the first time
+            if(Showmessages.LetterOpened[letterNumber] == false) // check the hints if the messages have been opened for the first time
             {
                 Showmessages.counting = true;           // letter has been opened
-                Showmessages.LetterOpened[Not] = true;  // chosen letter has been opened
+                Showmessages.LetterOpened[letterNumber] = true;  // chosen letter has been opened
             }
 
             // Locking the others keeps only one letter open at a time, so the shared Lettertext
             // and the per-letter open flags cannot get out of step.
-            if (Not != 1) { Letter1.transform.parent.GetComponent<Button>().interactable = false; }
-            if (Not != 2) { Letter2.transform.parent.GetComponent<Button>().interactable = false; }
-            if (Not != 3) { Letter3.transform.parent.GetComponent<Button>().interactable = false; }
-            if (Not != 4) { Letter4.transform.parent.GetComponent<Button>().interactable = false; }
-            if (Not != 5) { Letter5.transform.parent.GetComponent<Button>().interactable = false; }
-            if (Not != 6) { Letter6.transform.parent.GetComponent<Button>().interactable = false; }
-            if (Not != 7) { Letter7.transform.parent.GetComponent<Button>().interactable = false; }
-            if (Not != 8) { Letter8.transform.parent.GetComponent<Button>().interactable = false; }
+            if (letterNumber != 1) { Letter1.transform.parent.GetComponent<Button>().interactable = false; }
+            if (letterNumber != 2) { Letter2.transform.parent.GetComponent<Button>().interactable = false; }
+            if (letterNumber != 3) { Letter3.transform.parent.GetComponent<Button>().interactable = false; }
+            if (letterNumber != 4) { Letter4.transform.parent.GetComponent<Button>().interactable = false; }
+            if (letterNumber != 5) { Letter5.transform.parent.GetComponent<Button>().interactable = false; }
+            if (letterNumber != 6) { Letter6.transform.parent.GetComponent<Button>().interactable = false; }
+            if (letterNumber != 7) { Letter7.transform.parent.GetComponent<Button>().interactable = false; }
+            if (letterNumber != 8) { Letter8.transform.parent.GetComponent<Button>().interactable = false; }
 
-            switch (Not)
+            switch (letterNumber)
             {
                 case 1:
                     {
@@ -184,9 +184,9 @@ public class ButtonScript : MonoBehaviour
             // This is a plain substring test, so a short name contained in a longer one, such as
             // "lake" inside another word, also matches; a name only inside a color tag like "red"
             // or "green" would match too.
-            for (int i = 0; i < SUN.Length; i++) //check names of locations against read letter
+            for (int i = 0; i < locationNames.Length; i++) //check names of locations against read letter
             {
-                SUN[i].gameObject.SetActive(CurrentString.Contains(SUN[i].gameObject.name.ToLower()));
+                locationNames[i].gameObject.SetActive(CurrentString.Contains(locationNames[i].gameObject.name.ToLower()));
             }
         }
         else
@@ -202,9 +202,9 @@ public class ButtonScript : MonoBehaviour
             Letter7.transform.parent.GetComponent<Button>().interactable = true;
             Letter8.transform.parent.GetComponent<Button>().interactable = true;
             // Every name is hidden on close, whatever letter was open.
-            for (int i = 0; i < SUN.Length; i++) //hide all location names
+            for (int i = 0; i < locationNames.Length; i++) //hide all location names
             {
-                SUN[i].gameObject.SetActive(false);
+                locationNames[i].gameObject.SetActive(false);
             }
         }
     }
