@@ -120,12 +120,11 @@ public class FinishButton : MonoBehaviour, UnityEngine.EventSystems.IPointerEnte
     /// </summary>
     private float CheckLocations() //checks the accuracy of locations between the created map and onto the original.
     {
-        Transform SUN = TexturePainter.Instance.canvas.GetComponentInChildren<UserInterface>()._prefabVillageParent.transform;
         SetUI_Name[] LocationObject = TexturePainter.Instance.canvas.GetComponentInChildren<PlacedLocations>().gameObject.GetComponentsInChildren<SetUI_Name>();
         string locations = RealMap.Instance.GetRealMapLocations();
 
         float distance = 0;
-        float Distance = 0;
+        float totalDistance = 0;
         int count = 0;
         // Each line of the real map data is expected as "name|x|y"; an empty line ends the loop,
         // so nothing after it is read.
@@ -138,15 +137,15 @@ public class FinishButton : MonoBehaviour, UnityEngine.EventSystems.IPointerEnte
 
             // LocationObject[0] is used to find the parent, so at least one placed location must
             // exist or this throws.
-            Transform sun = LocationObject[0].transform.parent.Find(TempSplit[0]);
+            Transform placedLocation = LocationObject[0].transform.parent.Find(TempSplit[0]);
 
             // Locations that are not draggable are fixed on the map and are left out of both sum
             // and count.
-            if (sun != null && !sun.GetComponent<SetUI_Name>().dragable) continue;
+            if (placedLocation != null && !placedLocation.GetComponent<SetUI_Name>().dragable) continue;
             count++;
 
             // A missing location counts as the largest penalty, 300.
-            if (sun == null) Distance += 300; //if no menu item found, then no object is in position yet --> distance to position must be big
+            if (placedLocation == null) totalDistance += 300; //if no menu item found, then no object is in position yet --> distance to position must be big
 
             else //find the right object see what it's coordinates are.
             {
@@ -156,7 +155,7 @@ public class FinishButton : MonoBehaviour, UnityEngine.EventSystems.IPointerEnte
                 location1 = new Vector3(x, y, 0);
                 for (int x1 = 0; x1 < LocationObject.Length; x1++)
                 {
-                    if (LocationObject[x1].name == sun.name)
+                    if (LocationObject[x1].name == placedLocation.name)
                     {
                         if (LocationObject[x1].beenPlacedOnMap) distance = Vector3.Distance(location1, LocationObject[x1].transform.localPosition);
                         else distance = 300;
@@ -164,15 +163,15 @@ public class FinishButton : MonoBehaviour, UnityEngine.EventSystems.IPointerEnte
                         // location cannot go past a penalty of 100.
                         if (distance < 50) distance = 0; //if the objects lay within a range of 50, stop negatively effecting total success.
                         else if (distance > 300) distance = 300; //clamp to 300
-                        Distance += distance;
+                        totalDistance += distance;
                         break;
                     }
                 }
             }
         }
         // Also covers count being 0, avoiding a division by zero.
-        if (Distance == 0) return 100;
-        else return 100 - (Distance / count /3);
+        if (totalDistance == 0) return 100;
+        else return 100 - (totalDistance / count /3);
     }
 
     //Check readed mask with his own to find out how much he did good
