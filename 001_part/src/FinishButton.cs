@@ -1,6 +1,5 @@
 using UnityEngine;
 using UnityEngine.UI;
-using GracesGames._2DTileMapLevelEditor.Scripts.UI;
 
 using UnityEngine.SceneManagement;
 
